@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Pic2Touch : MonoBehaviour
+{
+    public int piece;
+
+    void OnMouseDown()
+    {
+        // Taps are ignored while a swap animates or help is held.
+        if(Gmain.touchable)
+        {
+            Gplay.Piece2Pressed(piece);
+        }
+    }
+}
