@@ -20,12 +20,13 @@ public class Scene
     /// </summary>
     const int SettleSteps = 250;
 
-    public readonly GameObject scripts = new GameObject("Scripts");
+    readonly GameObject scripts = new GameObject("Scripts");
     public readonly Ggos g;
     public readonly Gmain gmain;
     public readonly PurchaseManager purchaseManager;
     readonly List<GameObject> objects = new List<GameObject>();
     readonly GameObject[][] grids;
+    readonly GameObject[] listed;
     readonly Vector3[][] cells = { Gpos.pEasy, Gpos.pMedium, Gpos.pHard };
 
     public Scene(bool clearAll)
@@ -107,8 +108,11 @@ public class Scene
         g.frameMat.mainTexture = g.frameTexs[0];
         g.goNextBtnText.GetComponent<Text>().text = "Skip >>>";
 
-        GameObject[] shown = { scripts, g.goMainCanera, g.goCanvas1BG, g.goGameName, g.goEasyBtn, g.goMediumBtn, g.goHardBtn, g.goPics[0] };
-        foreach (GameObject o in objects.Except(shown).Except(Children()).Except(grids.SelectMany(pieces => pieces)))
+        // The screen lists every object but the scripts, the camera, the pieces and the texts on
+        // buttons; of these only the main menu and one picture are shown at start.
+        listed = objects.Skip(2).Except(Children()).Except(grids.SelectMany(pieces => pieces)).ToArray();
+        GameObject[] shown = { g.goCanvas1BG, g.goGameName, g.goEasyBtn, g.goMediumBtn, g.goHardBtn, g.goPics[0] };
+        foreach (GameObject o in listed.Except(shown))
         {
             o.SetActive(false);
         }
@@ -143,7 +147,7 @@ public class Scene
         objects.ForEach(o => o.SendMessage("Start"));
     }
 
-    public void Step()
+    void Step()
     {
         objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("FixedUpdate"));
     }
@@ -177,7 +181,7 @@ public class Scene
     public string Screen()
     {
         StringBuilder screen = new StringBuilder("shown:");
-        foreach (GameObject o in objects.Skip(2).Except(Children()).Where(o => o.activeSelf && !grids.Any(pieces => pieces.Contains(o))))
+        foreach (GameObject o in listed.Where(o => o.activeSelf))
         {
             screen.Append(" " + o.name + (o.GetComponent<Image>()?.sprite != null ? "=" + o.GetComponent<Image>().sprite.name : ""));
         }
