@@ -1,5 +1,6 @@
 // The console host: it does the engine's part for the game's scripts. It builds the scene in code,
-// calls Awake and Start, takes one command a line, runs the fixed steps and prints the screen.
+// calls Awake and Start, takes one command a line, runs the frames and their fixed steps and prints
+// the screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,9 +17,18 @@ using UnityEngine.UI;
 public class Scene
 {
     /// <summary>
-    /// Fixed steps run after each command: more than the longest swap and completion fade take.
+    /// Frames run after each command: their 250 fixed steps are more than the longest swap and
+    /// completion fade take.
     /// </summary>
-    const int SettleSteps = 250;
+    const int SettleFrames = 150;
+
+    /// <summary>
+    /// A frame at the mobile rate of 30 a second lasts 5 units of 1/150 s; the engine's fixed step
+    /// of 0.02 s lasts 3, so a frame runs one or two fixed steps.
+    /// </summary>
+    const int FrameTime = 5, FixedStepTime = 3;
+
+    int unrunTime;
 
     readonly GameObject scripts = new GameObject("Scripts");
     public readonly Ggos g;
@@ -147,16 +157,23 @@ public class Scene
         objects.ForEach(o => o.SendMessage("Start"));
     }
 
-    void Step()
+    /// <summary>
+    /// One frame: the fixed steps that its time covers, then Update, as the engine runs them.
+    /// </summary>
+    void Frame()
     {
-        objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("FixedUpdate"));
+        for (unrunTime += FrameTime; unrunTime >= FixedStepTime; unrunTime -= FixedStepTime)
+        {
+            objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("FixedUpdate"));
+        }
+        objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("Update"));
     }
 
     string Settle()
     {
-        for (int i = 0; i < SettleSteps; i++)
+        for (int i = 0; i < SettleFrames; i++)
         {
-            Step();
+            Frame();
         }
         return Screen();
     }
@@ -249,7 +266,7 @@ public class Scene
             case "ad": return Click(g.goAdBtn, purchaseManager.BuyConsumable);
             case "esc":
                 Input.keyDown = KeyCode.Escape;
-                Step();
+                Frame();
                 Input.keyDown = KeyCode.None;
                 return Settle();
             default: return "unknown command: " + line;

@@ -312,13 +312,16 @@ public class Gmain : MonoBehaviour
         }
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             BackController();
         }
+    }
 
+    private void FixedUpdate()
+    {
         switch(gmActive)
         {
             // Start fade. For 20 steps the backdrop alpha rises from 0.8 to 1.0 and the text alpha

@@ -60,7 +60,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls the method of that name, public or not and without arguments, on each component
-        /// that has one, as the engine calls Awake, Start, FixedUpdate and the mouse messages.
+        /// that has one, as the engine calls Awake, Start, FixedUpdate, Update and the mouse messages.
         /// </summary>
         public void SendMessage(string methodName)
         {
@@ -234,7 +234,7 @@ namespace UnityEngine
     public static class Input
     {
         /// <summary>
-        /// The key that the host pressed for the current fixed step.
+        /// The key that the host pressed in the current frame.
         /// </summary>
         public static KeyCode keyDown = KeyCode.None;
 

@@ -238,6 +238,10 @@ public class GameTests
 
         scene.Command("esc");
         Assert.Equal(new[] { "Pic1", "Canvas1BG", "MenuBtn", "ExitBtn", "CancelBtn" }, Shown());
+        scene.Command("esc");
+        Assert.Contains("NextBtn", Shown());
+        scene.Command("esc");
+        Assert.Contains("CancelBtn", Shown());
         scene.Command("cancel");
         Assert.Contains("NextBtn", Shown());
         scene.Command("next");
