@@ -164,9 +164,14 @@ public class Scene
     {
         for (unrunTime += FrameTime; unrunTime >= FixedStepTime; unrunTime -= FixedStepTime)
         {
-            objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("FixedUpdate"));
+            SendToActive("FixedUpdate");
         }
-        objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage("Update"));
+        SendToActive("Update");
+    }
+
+    void SendToActive(string methodName)
+    {
+        objects.Where(o => o.activeSelf).ToList().ForEach(o => o.SendMessage(methodName));
     }
 
     string Settle()
