@@ -10,7 +10,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, then the rules they rest on, each through the host's scene.
+/// One test for each thing the player does, then the rules those rest on, all through the host's
+/// scene.
 /// </summary>
 public class GameTests
 {
