@@ -1,6 +1,6 @@
 // Stand-in for the game engine's scripting API (UnityEngine), which cannot be had here: only the
 // members that the scripts and the console host call. No rendering, physics or scene loading; the
-// host builds the scene, calls the scripts' messages and runs the fixed-step loop.
+// host builds the scene, calls the scripts' messages and runs the frame loop.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
